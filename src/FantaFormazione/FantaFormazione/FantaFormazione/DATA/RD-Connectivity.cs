@@ -1,0 +1,15 @@
+using System;
+using Plugin.Connectivity;
+namespace FantaFormazione
+{
+    class RDConnectivity
+    {
+        public static Boolean Connesso
+        {
+            get
+            {
+                return CrossConnectivity.Current.IsConnected;
+            }
+        }
+    }
+}
