@@ -691,7 +691,7 @@ namespace FantaFormazione
                 {
                     CampionatoGirone cg = new CampionatoGirone();
                     cg.Numero = i;
-                    cg.Tipo = (i < numGironi) ? GironeEnum.AndataRitorno : GironeEnum.Mandata;
+                    cg.Tipo = (i < numGironi) ? GironeEnum.AndataRitorno : GironeEnum.SoloAndata;
                     if (cg.Tipo == GironeEnum.AndataRitorno) i++;
                     cg.Crea(squadre);
                     Gironi.Add(cg);

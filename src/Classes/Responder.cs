@@ -14,14 +14,14 @@ using Android.Util;
 namespace FantaFormazione
 {
     public delegate void FinishFire(object sender, FinishEventArgs e);
-	public class FinishEventArgs : EventArgs
+	public partial class FinishEventArgs : EventArgs
 	{
 		public string returnValue { get; set; }
 	}
 
 
 	public delegate void FinishModVotoFire(object sender, FinishModVotoEventArgs e);
-	public class FinishModVotoEventArgs : EventArgs
+	public partial class FinishModVotoEventArgs : EventArgs
 	{
 		public int ret         { get; set; }
 		public double newvalue { get; set; }

@@ -65,7 +65,7 @@ namespace FantaFormazione
             }
         }
     }
-    public class FinishModVotoEventArgs : EventArgs
+    public partial class FinishModVotoEventArgs : EventArgs
     {
         public int ID;
         public string Voto = "";
@@ -181,7 +181,7 @@ namespace FantaFormazione
         }
     }
 
-    public class FinishEventArgs : EventArgs
+    public partial class FinishEventArgs : EventArgs
     {
         public TipoSceltaPlayer SceltaFatta = TipoSceltaPlayer.Cancel;
 

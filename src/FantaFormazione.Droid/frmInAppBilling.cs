@@ -164,7 +164,7 @@ namespace FantaFormazione
         {
             DateTime wDataFine = DateTime.Now;
             DateTime wDataData = new DateTime(2017, 10, 31);
-            if (VG.Vers == VersioneEnum.ONLINE)
+            if (VG.Vers == TipoVersione.Pro)
             {
                 wDataData = new DateTime(2017, 10, 31);
             }
@@ -370,7 +370,7 @@ namespace FantaFormazione
                 paint = new Paint(PaintFlags.AntiAlias);
                 switch (p.Posizione)
                 {
-                    case PosizioneEnum.Titolare:
+                    case PosizioneEnum.T:
                         switch (p.Ruolo)
                         {
                             case RuoloEnum.P:

@@ -24,7 +24,7 @@ namespace RalraTro
 
             switch (vt)
             {
-                case VotoTipo.Uffcioso:
+                case VotoTipo.Ufficioso:
                     url+= UrlVotoUfficiosoBase  ;
                     break;
                 case VotoTipo.Ufficiale:
