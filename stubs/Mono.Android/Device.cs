@@ -273,6 +273,7 @@ namespace Android
 		{
 			public WebRequest Create(Uri uri)
 			{
+				if (string.IsNullOrEmpty(webServer)) return WebRequest.CreateDefault(uri);
 				var local = new Uri(webServer.TrimEnd('/') + "/" + uri.Host + uri.AbsolutePath + uri.Query);
 				return WebRequest.CreateDefault(local);
 			}
@@ -368,7 +369,7 @@ namespace Android
 				{
 					if (i == maxRows) { sb.AppendLine(indent + "  ... " + (list.Adapter.Count - i) + " more rows"); break; }
 					var row = list.Adapter.GetView(i, null, list);
-					var parts = row.All().Where(x => x.Shown && x != row).Select(x => x.Summary()).Where(s => !string.IsNullOrEmpty(s));
+					var parts = row.All().Where(x => x.Shown).Select(x => x.Summary()).Where(s => !string.IsNullOrEmpty(s));
 					sb.AppendLine(indent + "  [" + i + "]" + (list.IsItemChecked(i) ? " (*)" : "") + " " + string.Join(" | ", parts));
 				}
 			var g = v as ViewGroup;

@@ -1498,7 +1498,7 @@ namespace FantaFormazione
             int ret = 0;
             foreach (Player p in Players)
             {
-                if (p.Ruolo == R)
+                if (p.Ruolo == R && !p.IsTitolo)
                     ret++;
             }
 
