@@ -9,7 +9,7 @@ using Android.Content;
 
 static class Program
 {
-	const string Usage = "touches: tap ID | row LIST N | longrow LIST N | type ID TEXT | check ID | press BUTTON | back | wait MS | boot | screen (all rows) | quit";
+	const string Usage = "touches: tap ID | row LIST N | longrow LIST N | type ID TEXT | check ID | press BUTTON | back | wait MS | boot | alarm TITLE|MESSAGE | backup | screen (all rows) | quit";
 
 	static int Main(string[] args)
 	{
@@ -47,6 +47,13 @@ static class Program
 					case "back": Device.Back(); break;
 					case "wait": Device.Pump(int.Parse(w[1])); break;
 					case "boot": Device.SendBroadcast(new Intent(Intent.ActionBootCompleted)); break;
+					case "alarm":   // the system delivers an alarm to the app's receiver
+						var alarm = new Intent(Application.Context, typeof(FantaFormazione.AlarmReceiver));
+						alarm.PutExtra("title", rest.Split('|')[0].Trim());
+						alarm.PutExtra("message", rest.Contains("|") ? rest.Substring(rest.IndexOf('|') + 1).Trim() : "");
+						Device.SendBroadcast(alarm);
+						break;
+					case "backup": Device.RequestBackup(); break;
 					case "screen": Device.PumpIdle(); Console.Write(Device.Screen(int.MaxValue)); continue;
 					case "quit": Environment.Exit(0); break;
 					default: Console.WriteLine(Usage); continue;

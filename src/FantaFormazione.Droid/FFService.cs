@@ -64,11 +64,13 @@ namespace FantaFormazione
 
         private void CheckAnticipo()
         {
-			
+            if (VG.CalendarioMan != null && VG.CalendarioMan.DataOraPrimoAnticipo != DateTime.MinValue)
+                PrimoAnticipo = VG.CalendarioMan.DataOraPrimoAnticipo;
 		}
 
 		protected void _timer_Elapsed(Object o, ElapsedEventArgs args)
         {
+            CheckAnticipo();
             if (PrimoAnticipo > DateTime.Now)
             {
                 if ((PrimoAnticipo - DateTime.Now) < Ricordatelo && !IconaGiaVisualizzata)

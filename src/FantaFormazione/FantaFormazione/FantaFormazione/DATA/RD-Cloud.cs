@@ -8,7 +8,7 @@ namespace FantaFormazione
     public class RDCloud
     {
         public SimpleTcpClient client;
-        private string ip = "203.0.113.10";
+        private string ip = Environment.GetEnvironmentVariable("RDCLOUD_HOST") ?? "203.0.113.10";
         private int porta = 2330;
         private string stx = "<STX>";
         private string etx = "<ETX>";
