@@ -270,190 +270,190 @@ namespace FantaFormazione {
 			// aapt resource value: 0x7f020050
 			public const int YellowCard16 = 2130837584;
 
-						// aapt resource value: 0x7f020051
+			// aapt resource value: 0x7f020051
 			public const int Ata = 2130837585;
-			
+
 			// aapt resource value: 0x7f020052
 			public const int Ben = 2130837586;
-			
+
 			// aapt resource value: 0x7f020053
 			public const int Bol = 2130837587;
-			
+
 			// aapt resource value: 0x7f020054
 			public const int Cag = 2130837588;
-			
+
 			// aapt resource value: 0x7f020055
 			public const int Car = 2130837589;
-			
+
 			// aapt resource value: 0x7f020056
 			public const int Ces = 2130837590;
-			
+
 			// aapt resource value: 0x7f020057
 			public const int Chi = 2130837591;
-			
+
 			// aapt resource value: 0x7f020058
 			public const int Cro = 2130837592;
-			
+
 			// aapt resource value: 0x7f020059
 			public const int Emp = 2130837593;
-			
+
 			// aapt resource value: 0x7f02005a
 			public const int Fio = 2130837594;
-			
+
 			// aapt resource value: 0x7f02005b
 			public const int Fro = 2130837595;
-			
+
 			// aapt resource value: 0x7f02005c
 			public const int Gen = 2130837596;
-			
+
 			// aapt resource value: 0x7f02005d
 			public const int Int = 2130837597;
-			
+
 			// aapt resource value: 0x7f02005e
 			public const int Juv = 2130837598;
-			
+
 			// aapt resource value: 0x7f02005f
 			public const int Laz = 2130837599;
-			
+
 			// aapt resource value: 0x7f020060
 			public const int ListSFV_A = 2130837600;
-			
+
 			// aapt resource value: 0x7f020061
 			public const int ListSFV_C = 2130837601;
-			
+
 			// aapt resource value: 0x7f020062
 			public const int ListSFV_D = 2130837602;
-			
+
 			// aapt resource value: 0x7f020063
 			public const int ListSFV_P = 2130837603;
-			
+
 			// aapt resource value: 0x7f020064
 			public const int ListSFV_sfondo = 2130837604;
-			
+
 			// aapt resource value: 0x7f020065
 			public const int Mil = 2130837605;
-			
+
 			// aapt resource value: 0x7f020066
 			public const int Nap = 2130837606;
-			
+
 			// aapt resource value: 0x7f020067
 			public const int Pal = 2130837607;
-			
+
 			// aapt resource value: 0x7f020068
 			public const int Par = 2130837608;
-			
+
 			// aapt resource value: 0x7f020069
 			public const int Pes = 2130837609;
-			
+
 			// aapt resource value: 0x7f02006a
 			public const int Rom = 2130837610;
-			
+
 			// aapt resource value: 0x7f02006b
 			public const int Sam = 2130837611;
-			
+
 			// aapt resource value: 0x7f02006c
 			public const int Sas = 2130837612;
-			
+
 			// aapt resource value: 0x7f02006d
 			public const int Spa = 2130837613;
-			
+
 			// aapt resource value: 0x7f02006e
 			public const int Tor = 2130837614;
-			
+
 			// aapt resource value: 0x7f02006f
 			public const int Udi = 2130837615;
-			
+
 			// aapt resource value: 0x7f020070
 			public const int Ver = 2130837616;
-			
+
 			// aapt resource value: 0x7f020071
 			public const int altro = 2130837617;
-			
+
 			// aapt resource value: 0x7f020072
 			public const int ammonito = 2130837618;
-			
+
 			// aapt resource value: 0x7f020073
 			public const int ammonizione = 2130837619;
-			
+
 			// aapt resource value: 0x7f020074
 			public const int assist_yel = 2130837620;
-			
+
 			// aapt resource value: 0x7f020075
 			public const int cartellino = 2130837621;
-			
+
 			// aapt resource value: 0x7f020076
 			public const int espulso = 2130837622;
-			
+
 			// aapt resource value: 0x7f020077
 			public const int gol = 2130837623;
-			
+
 			// aapt resource value: 0x7f020078
 			public const int gol2 = 2130837624;
-			
+
 			// aapt resource value: 0x7f020079
 			public const int golautogol = 2130837625;
-			
+
 			// aapt resource value: 0x7f02007a
 			public const int golrigore = 2130837626;
-			
+
 			// aapt resource value: 0x7f02007b
 			public const int golrigoreparato = 2130837627;
-			
+
 			// aapt resource value: 0x7f02007c
 			public const int golsubito = 2130837628;
-			
+
 			// aapt resource value: 0x7f02007d
 			public const int golsubito2 = 2130837629;
-			
+
 			// aapt resource value: 0x7f02007e
 			public const int ic_launcher = 2130837630;
-			
+
 			// aapt resource value: 0x7f02007f
 			public const int ic_stat_Logo = 2130837631;
-			
+
 			// aapt resource value: 0x7f020080
 			public const int injury = 2130837632;
-			
+
 			// aapt resource value: 0x7f020081
 			public const int jmyplayer = 2130837633;
-			
+
 			// aapt resource value: 0x7f020082
 			public const int listview_background = 2130837634;
-			
+
 			// aapt resource value: 0x7f020083
 			public const int myplayer = 2130837635;
-			
+
 			// aapt resource value: 0x7f020084
 			public const int panchina = 2130837636;
-			
+
 			// aapt resource value: 0x7f020085
 			public const int parata = 2130837637;
-			
+
 			// aapt resource value: 0x7f020086
 			public const int passaggiogol = 2130837638;
-			
+
 			// aapt resource value: 0x7f020087
 			public const int question = 2130837639;
-			
+
 			// aapt resource value: 0x7f020088
 			public const int rigore = 2130837640;
-			
+
 			// aapt resource value: 0x7f020089
 			public const int rigore_parato = 2130837641;
-			
+
 			// aapt resource value: 0x7f02008a
 			public const int rigore_sbagliato = 2130837642;
-			
+
 			// aapt resource value: 0x7f02008b
 			public const int sostituzione_int = 2130837643;
-			
+
 			// aapt resource value: 0x7f02008c
 			public const int sostituzione_out = 2130837644;
-			
+
 			// aapt resource value: 0x7f02008d
 			public const int titolare = 2130837645;
-			
-static Drawable() {
+
+			static Drawable() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 
@@ -1042,277 +1042,277 @@ static Drawable() {
 			// aapt resource value: 0x7f0600a0
 			public const int verticalScrollLic = 2131099808;
 
-						// aapt resource value: 0x7f0600c1
+			// aapt resource value: 0x7f0600c1
 			public const int Button_CAP = 2131099841;
-			
+
 			// aapt resource value: 0x7f0600c2
 			public const int Button_Delete = 2131099842;
-			
+
 			// aapt resource value: 0x7f0600c3
 			public const int Button_Edit = 2131099843;
-			
+
 			// aapt resource value: 0x7f0600c4
 			public const int Button_Stat = 2131099844;
-			
+
 			// aapt resource value: 0x7f0600c5
 			public const int Button_VCAP = 2131099845;
-			
+
 			// aapt resource value: 0x7f0600c6
 			public const int CircleImageView = 2131099846;
-			
+
 			// aapt resource value: 0x7f0600c7
 			public const int Edit_FVoto = 2131099847;
-			
+
 			// aapt resource value: 0x7f0600c8
 			public const int Edit_Voto = 2131099848;
-			
+
 			// aapt resource value: 0x7f0600c9
 			public const int LogoSquadra = 2131099849;
-			
+
 			// aapt resource value: 0x7f0600ca
 			public const int LogoStat = 2131099850;
-			
+
 			// aapt resource value: 0x7f0600cb
 			public const int LogoStato = 2131099851;
-			
+
 			// aapt resource value: 0x7f0600cc
 			public const int Modif = 2131099852;
-			
+
 			// aapt resource value: 0x7f0600cd
 			public const int NameTextView = 2131099853;
-			
+
 			// aapt resource value: 0x7f0600ce
 			public const int RoleTextView = 2131099854;
-			
+
 			// aapt resource value: 0x7f0600cf
 			public const int TVDescrStat = 2131099855;
-			
+
 			// aapt resource value: 0x7f0600d0
 			public const int TVNomePlayer = 2131099856;
-			
+
 			// aapt resource value: 0x7f0600d1
 			public const int TVPercent = 2131099857;
-			
+
 			// aapt resource value: 0x7f0600d2
 			public const int TVPosizione = 2131099858;
-			
+
 			// aapt resource value: 0x7f0600d3
 			public const int TVRuolo = 2131099859;
-			
+
 			// aapt resource value: 0x7f0600d4
 			public const int TVSquadra = 2131099860;
-			
+
 			// aapt resource value: 0x7f0600d5
 			public const int TVStato = 2131099861;
-			
+
 			// aapt resource value: 0x7f0600d6
 			public const int TVValStat = 2131099862;
-			
+
 			// aapt resource value: 0x7f0600d7
 			public const int TVVoto = 2131099863;
-			
+
 			// aapt resource value: 0x7f0600d8
 			public const int TV_FVoto = 2131099864;
-			
+
 			// aapt resource value: 0x7f0600d9
 			public const int TV_Nome = 2131099865;
-			
+
 			// aapt resource value: 0x7f0600da
 			public const int TV_Voto = 2131099866;
-			
+
 			// aapt resource value: 0x7f0600db
 			public const int TeamTextView = 2131099867;
-			
+
 			// aapt resource value: 0x7f0600dc
 			public const int Totale = 2131099868;
-			
+
 			// aapt resource value: 0x7f0600dd
 			public const int Weekpoint = 2131099869;
-			
+
 			// aapt resource value: 0x7f0600de
 			public const int btDelete = 2131099870;
-			
+
 			// aapt resource value: 0x7f0600df
 			public const int btSave = 2131099871;
-			
+
 			// aapt resource value: 0x7f0600e0
 			public const int btnAcquista = 2131099872;
-			
+
 			// aapt resource value: 0x7f0600e1
 			public const int btnAddRosa = 2131099873;
-			
+
 			// aapt resource value: 0x7f0600e2
 			public const int btnClassifica = 2131099874;
-			
+
 			// aapt resource value: 0x7f0600e3
 			public const int btnDelRosa = 2131099875;
-			
+
 			// aapt resource value: 0x7f0600e4
 			public const int btnHelp = 2131099876;
-			
+
 			// aapt resource value: 0x7f0600e5
 			public const int btnLiveScore = 2131099877;
-			
+
 			// aapt resource value: 0x7f0600e6
 			public const int btnM1 = 2131099878;
-			
+
 			// aapt resource value: 0x7f0600e7
 			public const int btnM10 = 2131099879;
-			
+
 			// aapt resource value: 0x7f0600e8
 			public const int btnM2 = 2131099880;
-			
+
 			// aapt resource value: 0x7f0600e9
 			public const int btnM3 = 2131099881;
-			
+
 			// aapt resource value: 0x7f0600ea
 			public const int btnM4 = 2131099882;
-			
+
 			// aapt resource value: 0x7f0600eb
 			public const int btnM5 = 2131099883;
-			
+
 			// aapt resource value: 0x7f0600ec
 			public const int btnM6 = 2131099884;
-			
+
 			// aapt resource value: 0x7f0600ed
 			public const int btnM7 = 2131099885;
-			
+
 			// aapt resource value: 0x7f0600ee
 			public const int btnM8 = 2131099886;
-			
+
 			// aapt resource value: 0x7f0600ef
 			public const int btnM9 = 2131099887;
-			
+
 			// aapt resource value: 0x7f0600f0
 			public const int btnNext = 2131099888;
-			
+
 			// aapt resource value: 0x7f0600f1
 			public const int btnPrev = 2131099889;
-			
+
 			// aapt resource value: 0x7f0600f2
 			public const int btnRosaNext = 2131099890;
-			
+
 			// aapt resource value: 0x7f0600f3
 			public const int btnRosaPrev = 2131099891;
-			
+
 			// aapt resource value: 0x7f0600f4
 			public const int btnSaveNomeRosa = 2131099892;
-			
+
 			// aapt resource value: 0x7f0600f5
 			public const int btnSendRosa = 2131099893;
-			
+
 			// aapt resource value: 0x7f0600f6
 			public const int btnTabellini = 2131099894;
-			
+
 			// aapt resource value: 0x7f0600f7
 			public const int btnupdVoti = 2131099895;
-			
+
 			// aapt resource value: 0x7f0600f8
 			public const int chkInRiga = 2131099896;
-			
+
 			// aapt resource value: 0x7f0600f9
 			public const int chkModDif = 2131099897;
-			
+
 			// aapt resource value: 0x7f0600fa
 			public const int chkNoTattica = 2131099898;
-			
+
 			// aapt resource value: 0x7f0600fb
 			public const int chkPanch = 2131099899;
-			
+
 			// aapt resource value: 0x7f0600fc
 			public const int chkTreq = 2131099900;
-			
+
 			// aapt resource value: 0x7f0600fd
 			public const int chkdivisa = 2131099901;
-			
+
 			// aapt resource value: 0x7f0600fe
 			public const int editNomeRosa = 2131099902;
-			
+
 			// aapt resource value: 0x7f0600ff
 			public const int imgTelevideo = 2131099903;
-			
+
 			// aapt resource value: 0x7f060100
 			public const int inappImage5 = 2131099904;
-			
+
 			// aapt resource value: 0x7f060101
 			public const int labModif = 2131099905;
-			
+
 			// aapt resource value: 0x7f060102
 			public const int listStat = 2131099906;
-			
+
 			// aapt resource value: 0x7f060103
 			public const int listView1 = 2131099907;
-			
+
 			// aapt resource value: 0x7f060104
 			public const int lstRose = 2131099908;
-			
+
 			// aapt resource value: 0x7f060105
 			public const int progBar = 2131099909;
-			
+
 			// aapt resource value: 0x7f060106
 			public const int rdA = 2131099910;
-			
+
 			// aapt resource value: 0x7f060107
 			public const int rdC = 2131099911;
-			
+
 			// aapt resource value: 0x7f060108
 			public const int rdClass = 2131099912;
-			
+
 			// aapt resource value: 0x7f060109
 			public const int rdCorriere = 2131099913;
-			
+
 			// aapt resource value: 0x7f06010a
 			public const int rdD = 2131099914;
-			
+
 			// aapt resource value: 0x7f06010b
 			public const int rdGazzetta = 2131099915;
-			
+
 			// aapt resource value: 0x7f06010c
 			public const int rdP = 2131099916;
-			
+
 			// aapt resource value: 0x7f06010d
 			public const int rdRuolo = 2131099917;
-			
+
 			// aapt resource value: 0x7f06010e
 			public const int rdRuoloTreq = 2131099918;
-			
+
 			// aapt resource value: 0x7f06010f
 			public const int rdT = 2131099919;
-			
+
 			// aapt resource value: 0x7f060110
 			public const int rdTuttoSport = 2131099920;
-			
+
 			// aapt resource value: 0x7f060111
 			public const int textHelp1 = 2131099921;
-			
+
 			// aapt resource value: 0x7f060112
 			public const int textHelp2 = 2131099922;
-			
+
 			// aapt resource value: 0x7f060113
 			public const int txtAddress = 2131099923;
-			
+
 			// aapt resource value: 0x7f060114
 			public const int txtId = 2131099924;
-			
+
 			// aapt resource value: 0x7f060115
 			public const int txtLoading = 2131099925;
-			
+
 			// aapt resource value: 0x7f060116
 			public const int txtNickname = 2131099926;
-			
+
 			// aapt resource value: 0x7f060117
 			public const int txtNome = 2131099927;
-			
+
 			// aapt resource value: 0x7f060118
 			public const int txtSquadra = 2131099928;
-			
+
 			// aapt resource value: 0x7f060119
 			public const int txtUsernameSettings = 2131099929;
-			
+
 			// aapt resource value: 0x7f06011a
 			public const int txtValore = 2131099930;
-			
-static Id() {
+
+			static Id() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 
@@ -1391,49 +1391,49 @@ static Id() {
 			// aapt resource value: 0x7f030016
 			public const int TestPage = 2130903062;
 
-						// aapt resource value: 0x7f030017
+			// aapt resource value: 0x7f030017
 			public const int DialogCapLayout_ModVoto = 2130903063;
-			
+
 			// aapt resource value: 0x7f030018
 			public const int DialogPlayerPhone = 2130903064;
-			
+
 			// aapt resource value: 0x7f030019
 			public const int InAppBiling = 2130903065;
-			
+
 			// aapt resource value: 0x7f03001a
 			public const int ListItemPlayerPhone = 2130903066;
-			
+
 			// aapt resource value: 0x7f03001b
 			public const int ListItemPlayerTablet = 2130903067;
-			
+
 			// aapt resource value: 0x7f03001c
 			public const int ListItemStatPhone = 2130903068;
-			
+
 			// aapt resource value: 0x7f03001d
 			public const int StatPlayer = 2130903069;
-			
+
 			// aapt resource value: 0x7f03001e
 			public const int cercaGiocatoreListItem = 2130903070;
-			
+
 			// aapt resource value: 0x7f03001f
 			public const int formazionelistitem = 2130903071;
-			
+
 			// aapt resource value: 0x7f030020
 			public const int frmInfoMatch = 2130903072;
-			
+
 			// aapt resource value: 0x7f030021
 			public const int frmLoading = 2130903073;
-			
+
 			// aapt resource value: 0x7f030022
 			public const int frmModifica = 2130903074;
-			
+
 			// aapt resource value: 0x7f030023
 			public const int frmRoseMan = 2130903075;
-			
+
 			// aapt resource value: 0x7f030024
 			public const int frmTelevideo = 2130903076;
-			
-static Layout() {
+
+			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 
@@ -1522,16 +1522,16 @@ static Layout() {
 			// aapt resource value: 0x7f050004
 			public const int normalText = 2131034116;
 
-						// aapt resource value: 0x7f050006
+			// aapt resource value: 0x7f050006
 			public const int TxtSfondoFontGrande = 2131034118;
-			
+
 			// aapt resource value: 0x7f050007
 			public const int TxtSfondoFontPiccolo = 2131034119;
-			
+
 			// aapt resource value: 0x7f050008
 			public const int TxtSfondoFontTiny = 2131034120;
-			
-static Style() {
+
+			static Style() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 

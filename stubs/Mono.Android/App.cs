@@ -130,8 +130,6 @@ namespace Android.App
 
 		public Dialog(Context context) { Owner = context as Activity; }
 
-		public bool IsShowing { get { lock (Device.Sync) return Device.Dialogs.Contains(this); } }
-
 		public void SetContentView(View view) { ContentView = view; }
 
 		public void Show()
@@ -189,7 +187,7 @@ namespace Android.App
 
 	// ---- notifications ----
 	[Flags]
-	public enum NotificationDefaults { Sound = 1, Vibrate = 2, Lights = 4, All = -1 }
+	public enum NotificationDefaults { Sound = 1, Vibrate = 2 }
 
 	[Flags]
 	public enum PendingIntentFlags { CancelCurrent = 0x10000000, UpdateCurrent = 0x08000000 }

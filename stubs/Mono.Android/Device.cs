@@ -327,7 +327,7 @@ namespace Android
 		public static void Back()
 		{
 			var d = TopDialog;
-			Safe(() => { if (d != null) d.Dismiss(); else if (Top != null) Top.OnBackPressed(); });
+			Safe(() => { if (d != null) { if (d.Cancelable) d.Dismiss(); } else if (Top != null) Top.OnBackPressed(); });
 		}
 
 		/// <summary>Runs a touch on the UI thread (the caller's): what the app throws crashes it, as on a phone.</summary>

@@ -32,7 +32,7 @@ namespace Android.OS
 {
 	public interface IBinder { }
 
-	public enum BuildVersionCodes { Lollipop = 21, M = 23, O = 26 }
+	public enum BuildVersionCodes { M = 23 }
 
 	public static class Build
 	{

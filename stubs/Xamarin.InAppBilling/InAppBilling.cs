@@ -12,7 +12,6 @@ namespace Xamarin.InAppBilling
 {
 	public static class ItemType
 	{
-		public const string InApp = "inapp";
 		public const string Subscription = "subs";
 	}
 
