@@ -36,7 +36,8 @@ namespace FantaFormazione.Tests
             VG.Team = null;
             TelevideoRAI.TipoPagina = TvTipoPagina.None;
             Xamarin.InAppBilling.InAppBillingHandler.ClearPurchasesForTest();
-            VGDroid.InAppProductsAcquistati = VGDroid.InAppProductsDisponibili = null;
+            VGDroid.InAppProductsAcquistati = null;
+            VGDroid.InAppProductsDisponibili = null;
             Device.Start();
             Device.InstalledPackages.Clear();
             Device.InstalledPackages.Add("com.whatsapp");
