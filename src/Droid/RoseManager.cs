@@ -118,7 +118,7 @@ namespace FantaFormazione
             return 0;
         }
 
-        public async void AddFormazione()
+        public async Task AddFormazione()
         {
             FormazioneManager newteam = new FormazioneManager(FindID(), FindNomeSquadra());
 
@@ -178,6 +178,8 @@ namespace FantaFormazione
         {
             string res = "Squadra non trovata";
             string oldname = "";
+            if (nome != VG.Team.Nome && GetFormazByName(nome) != null)
+                return "Nome già presente";
             foreach (var item in Formazioni)
             {
                 if(item.ID == VG.Team.ID)
@@ -187,9 +189,9 @@ namespace FantaFormazione
                     item.Nome = nome;
                     VG.Team.Nome = nome;
 
-                    await item.MoveTeam(oldname);
-
-                    res = "ok";
+                    res = await item.MoveTeam(oldname);
+                    if (res != "ok")
+                        item.Nome = VG.Team.Nome = oldname;
                     break;
                 }
             }

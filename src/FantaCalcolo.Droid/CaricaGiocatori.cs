@@ -966,7 +966,7 @@ namespace FantaFormazione
         {
             bool Ret = false;
             Task Tu = Task.Run(() => AggiornaListaGiocatori());
-            Tu.Wait();//aspetto
+            await Tu;//aspetto
             return Ret;
         }
         private async Task AggiornaListaGiocatori()

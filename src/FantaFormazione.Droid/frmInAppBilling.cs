@@ -160,7 +160,7 @@ namespace FantaFormazione
             base.OnDestroy();
         }
 
-        protected void BtnUpdVoti_Click(object sender, EventArgs e)
+        protected async void BtnUpdVoti_Click(object sender, EventArgs e)
         {
             DateTime wDataFine = DateTime.Now;
             DateTime wDataData = new DateTime(2017, 10, 31);
@@ -170,7 +170,7 @@ namespace FantaFormazione
             }
             if (DateTime.Now < wDataData || (VG.NomeAllenatore == "AllenatoreProva01"))
             {
-                DownloadVoti();
+                await DownloadVoti();
                 float wPunt = 0;
                 try
                 {
@@ -190,7 +190,7 @@ namespace FantaFormazione
             else
             {
                 if ((VGDroid.InAppProductsAcquistati != null) && (VGDroid.InAppProductsAcquistati.Count > 0)) {
-                    DownloadVoti();
+                    await DownloadVoti();
                     if (VG.Team.CalcolaPunteggio(ref ListaPlayerOrdinati) == 0) {
                         Toast.MakeText(this, "Somma uguale a zero. Probabilmente i voti non sono ancora disponibili", ToastLength.Short).Show();
                     }
@@ -216,7 +216,7 @@ namespace FantaFormazione
 
         protected void BtnAcquista_Click(object sender, EventArgs e)
         {
-            Intent waIntent = new Intent("android.intent.action.SEND_MULTIPLE");
+            Intent waIntent = new Intent(Intent.ActionSend);
 
             string values;
             if (waIntent != null)
@@ -332,9 +332,9 @@ namespace FantaFormazione
             RunOnUiThread(Update);
         }
 
-        private void DownloadVoti()
+        private async Task DownloadVoti()
         {
-            VG.VotiLista = VGDroid.InfoWeb.UpdateVoti(VG.VotiSelez);
+            VG.VotiLista = await Task.Run(() => VGDroid.InfoWeb.UpdateVoti(VG.VotiSelez));
         }
 
 

@@ -107,6 +107,10 @@ namespace FantaFormazione.Tests
             Phone.Tap("Button_Edit");
             Assert.Contains("txtNome EditText \"Dzeko E.\"", Phone.Screen);
             Phone.Type("txtNome", "Dzeko Edin");
+            Phone.Type("txtValore", "trenta");
+            Phone.Tap("btnSave");
+            Assert.Equal("Dati non validi", Phone.LastToast);
+            Assert.IsType<Modifica>(Device.Top);
             Phone.Type("txtValore", "30");
             Phone.Tap("btnSave");
             Assert.Contains("Dzeko Edin", Phone.RowText("listForm", Phone.Dzeko));
@@ -226,6 +230,7 @@ namespace FantaFormazione.Tests
             Assert.Empty(VG.VotiLista);
 
             Phone.Tap("btnAcquista");
+            Assert.Equal(Intent.ActionSend, Device.SentToOtherApps.Last().Target.Action);
             Assert.Contains("Punteggio: 0", Device.SentToOtherApps.Last().Target.GetStringExtra(Intent.ExtraText));
             Phone.NoCrash();
         }

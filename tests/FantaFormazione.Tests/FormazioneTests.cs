@@ -102,14 +102,17 @@ namespace FantaFormazione.Tests
         {
             VG.ModificatoreDifesa = false;
             var t = Fresh.Team442();
-            var panchina = Fresh.Add(t, 205, RuoloEnum.D, PosizioneEnum.P1);
+            var senzaVoto = Fresh.Add(t, 206, RuoloEnum.D, PosizioneEnum.P1);
+            var panchina = Fresh.Add(t, 205, RuoloEnum.D, PosizioneEnum.P2);
             foreach (var p in t.Players)
                 if (!p.IsTitolo && p.ID != 204) VG.VotiLista.Add(Voto(p.ID, "6", "6"));   // 204 did not play
             VG.VotiLista.Find(v => v.ID == "205").FantaVotoGazza = "7.5";
+            VG.VotiLista.Find(v => v.ID == "206").VotoGazza = VG.VotiLista.Find(v => v.ID == "206").FantaVotoGazza = "s,v,";   // no vote, first on the bench
 
             var ordinati = new List<Player>();
             Assert.Equal(10 * 6 + 7.5f, t.CalcolaPunteggio(ref ordinati));
             Assert.True(panchina.IsEntrato);
+            Assert.False(senzaVoto.IsEntrato);
             Assert.True(Fresh.P(t, 204).IsUscito);
             Assert.Equal(PosizioneEnum.T, panchina.CalcPosiz);
         }

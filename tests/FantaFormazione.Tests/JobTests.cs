@@ -55,13 +55,21 @@ namespace FantaFormazione.Tests
             Assert.Equal("ok", await VG.RoseMan.LoadFormazioni());
             Assert.Equal(new[] { "Squadra1" }, VG.RoseMan.ListaSquadre);
 
-            VG.RoseMan.AddFormazione();
+            await VG.RoseMan.AddFormazione();
             Assert.Equal(new[] { "Squadra1", "Squadra2" }, VG.RoseMan.ListaSquadre);
             VG.Team = VG.RoseMan.Formazioni[1];
             Assert.Equal("ok", await VG.RoseMan.ChangeNomeFormaz("Titani"));
             string folder = Path.Combine(dir, VG.FantaFolder);
             Assert.True(File.Exists(Path.Combine(folder, "Titani.team")));
             Assert.False(File.Exists(Path.Combine(folder, "Squadra2.team")));
+            // the same name again, another roster's name, a name whose file cannot be written: no file is lost
+            Assert.Equal("ok", await VG.RoseMan.ChangeNomeFormaz("Titani"));
+            Assert.True(File.Exists(Path.Combine(folder, "Titani.team")));
+            Assert.Equal("Nome già presente", await VG.RoseMan.ChangeNomeFormaz("Squadra1"));
+            Assert.Equal(new[] { "Squadra1", "Titani" }, VG.RoseMan.ListaSquadre);
+            Assert.NotEqual("ok", await VG.RoseMan.ChangeNomeFormaz("Ti/tani"));
+            Assert.True(File.Exists(Path.Combine(folder, "Titani.team")));
+            Assert.Equal(new[] { "Squadra1", "Titani" }, VG.RoseMan.ListaSquadre);
 
             Assert.Equal("ok", await VG.RoseMan.DeleteFormazione());
             Assert.Equal(new[] { "Squadra1" }, VG.RoseMan.ListaSquadre);

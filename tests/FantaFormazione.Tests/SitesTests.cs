@@ -131,7 +131,10 @@ namespace FantaFormazione.Tests
             foreach (int row in new[] { 1, 4, 5, 6, 7, 10, 11, 12, 13, 15, 16 }) Phone.Row("listForm", row);
             InAppBillingHandler.AddPurchaseForTest("fantaformazvoti", ItemType.Subscription);
             Phone.Tap("BtnVoti");
-            Phone.Tap("btnupdVoti");
+            Device.Tap("btnupdVoti");
+            Assert.Empty(VG.VotiLista);   // the download leaves the UI thread free
+            for (int i = 0; i < 100 && VG.VotiLista.Count == 0; i++) Device.Pump(100);
+            Device.PumpIdle();
             Assert.Equal(240, VG.VotiLista.Count);
             var attesi = VG.Team.Players.Where(p => p.Posizione == PosizioneEnum.T)
                 .Select(p => float.Parse(VG.VotiLista.Single(v => v.ID == p.ID.ToString()).FantaVotoGazza, System.Globalization.CultureInfo.InvariantCulture));

@@ -56,10 +56,11 @@ namespace FantaFormazione.Tests
         {
             string dir = Fresh.Storage();
             var server = new CloudServer.Server(2330, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data"), Path.Combine(dir, "cloud"));
+            Environment.SetEnvironmentVariable("RDCLOUD_HOST", "127.0.0.1");
+            Assert.Equal("ConnectionFailed", new RDCloud().Connetti());   // nobody listens yet
             server.Start();
             try
             {
-                Environment.SetEnvironmentVariable("RDCLOUD_HOST", "127.0.0.1");
                 VG.PhoneNumber = "3331234567";
                 var cloud = new RDCloud();
                 Assert.True(cloud.client.IsConnected);
@@ -69,6 +70,11 @@ namespace FantaFormazione.Tests
                 Assert.Equal("", cloud.RestoreBackupFile("Altra.team"));
                 Assert.Equal(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ANTICIPO.txt")), cloud.UpdateGen());
                 Assert.StartsWith("Roma*Sassuolo", cloud.InfoIncontro("Roma"));
+
+                var raw = new MicroTcpClient.SimpleTcpClient();   // bytes without lines
+                raw.ConnectRaw("127.0.0.1", 2330, 3000);
+                Assert.Equal(cloud.UpdateGen(), System.Text.Encoding.UTF8.GetString(raw.SendReceiveBytes(System.Text.Encoding.UTF8.GetBytes("<STX>ANTICIPO<ETX>"), 1000, 6000, 500)).Replace("<STX>", "").Replace("<ETX>", ""));
+                raw.Disconnect();
             }
             finally
             {

@@ -195,7 +195,8 @@ namespace FantaFormazione
         {
             string risp = await SaveTeam();
 
-            await RDFile.Delete(VG.FantaFolder, oldname + ".team");
+            if (risp == "ok" && oldname != Nome)
+                await RDFile.Delete(VG.FantaFolder, oldname + ".team");
             return risp;
         }
 
@@ -1149,6 +1150,7 @@ namespace FantaFormazione
                                 }
 
                                 if (voto2 == "s,v,") voto2 = "s.v.";
+                                if (fanta2 == "s,v,") fanta2 = "s.v.";
 
                                 if (o2.CalcPosiz != PosizioneEnum.T && o2.CalcPosiz != PosizioneEnum.F)
                                 {
@@ -1199,6 +1201,7 @@ namespace FantaFormazione
                                     }
 
                                     if (voto2 == "s,v,") voto2 = "s.v.";
+                                    if (fanta2 == "s,v,") fanta2 = "s.v.";
 
                                     if (o2.CalcPosiz != PosizioneEnum.T && o2.CalcPosiz != PosizioneEnum.F )
 			                        {

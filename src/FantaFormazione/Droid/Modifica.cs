@@ -86,10 +86,17 @@ namespace FantaFormazione
         //---------------------------------------------------
         protected async void Save_Click(object sender, EventArgs e)
         {
-            VG.Team.PlayerInRun.ID = System.Int32.Parse(id.Text);
+            int nuovoId, nuovoVal;
+            EnumSquadre nuovaSquadra;
+            if (!System.Int32.TryParse(id.Text, out nuovoId) || !System.Int32.TryParse(val.Text, out nuovoVal) || !System.Enum.TryParse(team.Text, out nuovaSquadra))
+            {
+                Toast.MakeText(this, "Dati non validi", ToastLength.Short).Show();
+                return;
+            }
+            VG.Team.PlayerInRun.ID = nuovoId;
             VG.Team.PlayerInRun.Nome = name.Text;
-            VG.Team.PlayerInRun.Squadra = (EnumSquadre)System.Enum.Parse(typeof(EnumSquadre), team.Text);
-            VG.Team.PlayerInRun.Valore = System.Int32.Parse(val.Text);
+            VG.Team.PlayerInRun.Squadra = nuovaSquadra;
+            VG.Team.PlayerInRun.Valore = nuovoVal;
             if (por.Checked)
                 VG.Team.PlayerInRun.Ruolo = RuoloEnum.P;
             else if (dif.Checked)
@@ -194,9 +201,9 @@ namespace FantaFormazione
             }
         }
         //---------------------------------------------------
-        protected void Add_Click(object sender, EventArgs e)
+        protected async void Add_Click(object sender, EventArgs e)
         {
-            VG.RoseMan.AddFormazione();
+            await VG.RoseMan.AddFormazione();
             RunOnUiThread(Update);
             indexItem = VG.RoseMan.NumeroSquadre - 1;
         }

@@ -81,15 +81,12 @@ namespace MicroTcpClient
             }
             S = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
-            if ((S.BeginConnect(iphost,port, null, null)).AsyncWaitHandle.WaitOne(timeout, true))
+            if ((S.BeginConnect(iphost,port, null, null)).AsyncWaitHandle.WaitOne(timeout, true) && this.IsConnected)
             {
-                if (this.IsConnected)
-                {
-                    s = new NetworkStream(S);
-                    sr = new StreamReader(s);
-                    sw = new StreamWriter(s);
-                    sw.AutoFlush = true;
-                }
+                s = new NetworkStream(S);
+                sr = new StreamReader(s);
+                sw = new StreamWriter(s);
+                sw.AutoFlush = true;
             }
             else
             {
@@ -105,7 +102,7 @@ namespace MicroTcpClient
                 Disconnect();
             }
 
-            S = new Socket(AddressFamily.InterNetwork, SocketType.Raw, ProtocolType.IP);
+            S = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
 
             S.Connect(new IPEndPoint(IPAddress.Parse(iphost),port));

@@ -43,8 +43,7 @@ namespace RalraTro
             string splitstring = "</td><td align=center height=20";
             List<string> pippo = new List<string>();
             pippo.AddRange(html.Split(new string[] { splitstring }, StringSplitOptions.RemoveEmptyEntries));
-            pippo.RemoveAt(0);
-            pippo.RemoveAt(0);
+            pippo.RemoveRange(0, Math.Min(2, pippo.Count));
             for (int i = 0; i < pippo.Count; i++)
             {
                 int j = pippo[i].IndexOf('>');

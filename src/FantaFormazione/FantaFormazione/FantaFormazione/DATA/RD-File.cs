@@ -25,6 +25,7 @@ namespace FantaFormazione
             catch (Exception ee)
             {
                 string mess = ee.Message;
+                throw;
             }
         }
 
