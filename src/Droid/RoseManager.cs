@@ -31,8 +31,8 @@ namespace FantaFormazione
                         Formazioni.Add(F);
                         cont += 1;
 
-                        await F.SaveTeam();
-                        await RDFile.Delete(VG.FantaFolder, "Team.txt");
+                        if (await F.SaveTeam() == "ok")
+                            await RDFile.Delete(VG.FantaFolder, "Team.txt");
                     }
                 }
                 else

@@ -462,11 +462,11 @@ namespace FantaFormazione
                 Android.Graphics.Bitmap img_SostituitoOUT = Bitmap.CreateScaledBitmap(BitmapFactory.DecodeResource(this.Resources, Resource.Drawable.sostituzione_out), qIcon, qIcon, true);
                 if ((p.Voto.Esp != "") && (p.Voto.Esp != "0"))
                 {
-                    canvas.DrawBitmap(img_Amm, rect5, rect4, paint);
+                    canvas.DrawBitmap(img_Esp, rect5, rect4, paint);
                 }
                 else if ((p.Voto.Amm != "") && (p.Voto.Amm != "0"))
                 {
-                    canvas.DrawBitmap(img_Esp, rect5, rect4, paint);
+                    canvas.DrawBitmap(img_Amm, rect5, rect4, paint);
                 }
                 if ((p.Voto.RigoreSbagliato != "") && (p.Voto.RigoreSbagliato != "0"))
                 {
@@ -490,7 +490,7 @@ namespace FantaFormazione
                 }
                 else if ((wGolSubiti != "") && (wGolSubiti != "0"))
                 {
-                    canvas.DrawBitmap(img_Gol, rect5, rect1, paint);
+                    canvas.DrawBitmap(img_GolSubito, rect5, rect1, paint);
                     paint = new Paint(PaintFlags.AntiAlias);
                     paint.Color = Color.Red;
                     paint.TextSize = 16f;

@@ -201,6 +201,8 @@ namespace FantaFormazione.Tests
             Assert.Contains("btnM1 Button \"" + VG.CalendarioMan.GetPartite()[0] + "\"", Phone.Screen);
             Phone.Tap("btnM1");
             Assert.Equal("Informazioni non disponibili", Phone.LastToast);
+            Phone.Tap("btnNext");
+            Phone.Tap("btnPrev");
             Phone.NoCrash();
         }
 

@@ -84,6 +84,19 @@ namespace FantaFormazione.Tests
         }
 
         [Fact]
+        public async Task J8_TheOldTeamFileStaysWhenItsRosterCannotBeSaved()
+        {
+            string dir = Fresh.Storage();
+            string vecchio = Path.Combine(dir, VG.FantaFolder, "Team.txt");
+            File.WriteAllLines(vecchio, new[] { "865#Dzeko E.#Rom#30#A#T" });
+            VG.NomeAllenatore = "Mister/1";   // the roster takes the coach's name, which no file can have
+            VG.RoseMan = new RoseManager();
+            Assert.Equal("ok", await VG.RoseMan.LoadFormazioni());
+            Assert.Equal("Dzeko E.", VG.Team.Players.Single(p => !p.IsTitolo).Nome);
+            Assert.True(File.Exists(vecchio));
+        }
+
+        [Fact]
         public async Task J8_ARosterKeepsItsPlayersThroughSaveAndLoad()
         {
             Fresh.Storage();

@@ -176,7 +176,7 @@ namespace FantaFormazione
         //---------------------------------------------------
         protected void BtnPrev_Click(object sender, EventArgs e)
         {
-            if(VG.IncontroInRun.Indice > 1)
+            if(VG.IncontriLista.Contains(VG.IncontroInRun) && VG.IncontroInRun.Indice > 1)
             {
                 VG.IncontroInRun = VG.IncontriLista[VG.IncontroInRun.Indice - 2];
                 RunOnUiThread(UpdateInfoM);
@@ -185,7 +185,7 @@ namespace FantaFormazione
         //---------------------------------------------------
         protected void BtnNext_Click(object sender, EventArgs e)
         {
-            if (VG.IncontroInRun.Indice < VG.IncontriLista.Count)
+            if (VG.IncontriLista.Contains(VG.IncontroInRun) && VG.IncontroInRun.Indice < VG.IncontriLista.Count)
             {
                 VG.IncontroInRun = VG.IncontriLista[VG.IncontroInRun.Indice];
                 RunOnUiThread(UpdateInfoM);
