@@ -24,10 +24,10 @@ namespace FantaFormazione
             while (squadre.Count > 1)
             {
                 o = r.Next(1, squadre.Count);
-                squadrec.Add((string)squadre[o - 1]);
+                squadrec.Add(squadre[o - 1]);
                 squadre.RemoveAt(o - 1);
             }
-            if (squadre.Count > 0) squadrec.Add((string)squadre[0]);
+            if (squadre.Count > 0) squadrec.Add(squadre[0]);
 
             // struttura un calendario secondo l'algoritmo di Berger
             AlgoritmoDiBerger(squadrec.ToArray(), Tipo);
@@ -43,8 +43,8 @@ namespace FantaFormazione
 
             for (int i = 0; i < (nTeams / 2); i++)
             {
-                homeTeams[i] = (string)squadre[i];
-                awayTeams[i] = (string)squadre[nTeams - 1 - i];
+                homeTeams[i] = squadre[i];
+                awayTeams[i] = squadre[nTeams - 1 - i];
             }
             // creazione calendario andata: prima partita
             for (int rev = 0; rev < nDays; rev++)
@@ -56,20 +56,20 @@ namespace FantaFormazione
                 {
                     for (int p0 = 0; p0 < nTeams / 2; p0++)
                     {
-                        CampionatoPartita z = new CampionatoPartita();
-                        z.SquadraCasa = awayTeams[p0];
-                        z.SquadraTrasferta = homeTeams[p0];
-                        g.Partite.Add(z);
+                        CampionatoPartita partita = new CampionatoPartita();
+                        partita.SquadraCasa = awayTeams[p0];
+                        partita.SquadraTrasferta = homeTeams[p0];
+                        g.Partite.Add(partita);
                     }
                 }
                 else
                 {
                     for (int p0 = 0; p0 < nTeams / 2; p0++)
                     {
-                        CampionatoPartita z = new CampionatoPartita();
-                        z.SquadraCasa = homeTeams[p0];
-                        z.SquadraTrasferta = awayTeams[p0];
-                        g.Partite.Add(z);
+                        CampionatoPartita partita = new CampionatoPartita();
+                        partita.SquadraCasa = homeTeams[p0];
+                        partita.SquadraTrasferta = awayTeams[p0];
+                        g.Partite.Add(partita);
                     }
                 }
                 if (homeTeams.Length > 1)
@@ -94,20 +94,20 @@ namespace FantaFormazione
                     {
                         for (int p0 = 0; p0 < nTeams / 2; p0++)
                         {
-                            CampionatoPartita z = new CampionatoPartita();
-                            z.SquadraCasa = homeTeams[p0];
-                            z.SquadraTrasferta = awayTeams[p0];
-                            g.Partite.Add(z);
+                            CampionatoPartita partita = new CampionatoPartita();
+                            partita.SquadraCasa = homeTeams[p0];
+                            partita.SquadraTrasferta = awayTeams[p0];
+                            g.Partite.Add(partita);
                         }
                     }
                     else
                     {
                         for (int p0 = 0; p0 < nTeams / 2; p0++)
                         {
-                            CampionatoPartita z = new CampionatoPartita();
-                            z.SquadraCasa = awayTeams[p0];
-                            z.SquadraTrasferta = homeTeams[p0];
-                            g.Partite.Add(z);
+                            CampionatoPartita partita = new CampionatoPartita();
+                            partita.SquadraCasa = awayTeams[p0];
+                            partita.SquadraTrasferta = homeTeams[p0];
+                            g.Partite.Add(partita);
                         }
                     }
                     if (homeTeams.Length > 1)
@@ -128,7 +128,7 @@ namespace FantaFormazione
         {
             string[] result = new string[data.Length];
             for (int i1 = 0; i1 < (data.Length - 1); i1++)
-                result[i1] = (string)data[i1 + 1];
+                result[i1] = data[i1 + 1];
 
             result[data.Length - 1] = newInsertedValue;
 

@@ -870,9 +870,8 @@ namespace FantaFormazione
                         }
                     }
                 }
-                catch (Exception e)
+                catch
                 {
-                    string err = e.Message;
                 }
             }
             return TornaNome;
@@ -934,9 +933,8 @@ namespace FantaFormazione
                     }
                     TempPlayers.Add(ply);
                 }
-                catch (Exception e)
+                catch
                 {
-                    string err = e.Message;
                 }
             }
             VG.DebugAggiornaOnLine += " PL " + TempPlayers.Count;
@@ -965,8 +963,7 @@ namespace FantaFormazione
         public async Task<bool> GetListaGiocatori()
         {
             bool Ret = false;
-            Task Tu = Task.Run(() => AggiornaListaGiocatori());
-            await Tu;//aspetto
+            await Task.Run(() => AggiornaListaGiocatori());//aspetto
             return Ret;
         }
         private async Task AggiornaListaGiocatori()

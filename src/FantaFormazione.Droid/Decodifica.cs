@@ -12,11 +12,7 @@ namespace FantaFormazione
         {
             List<Player> ret = new List<Player>();
 
-            string text = testohtml;
-
-            System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
-            sw.Start();
-            List<string> lista = new List<string>( text.Substring(text.IndexOf("playerStats")).Split(new string[] { "checkbox" }, StringSplitOptions.RemoveEmptyEntries));
+            List<string> lista = new List<string>( testohtml.Substring(testohtml.IndexOf("playerStats")).Split(new string[] { "checkbox" }, StringSplitOptions.RemoveEmptyEntries));
             lista.RemoveAt(0);
             foreach(string player in lista)
             {
@@ -84,7 +80,6 @@ namespace FantaFormazione
                 }
                 catch { }
             }
-            TimeSpan ts = sw.Elapsed;
 
             return ret;
         }

@@ -112,9 +112,9 @@ namespace FantaFormazione
                             if (items.Count > 15)
                                 p.FantaMediaVotoGazza = items[15];
                             if (items.Count > 16)
-                                p.FantaMediaVotoGazzaCorri = items[16];
+                                p.FantaMediaVotoCorri = items[16];
                             if (items.Count > 17)
-                                p.FantaMediaVotoGazzaCorriTutto = items[17];
+                                p.FantaMediaVotoTutto = items[17];
                             if (items.Count > 18)
                                 p.GolSubiti = items[18];
                             if (items.Count > 19)
@@ -171,14 +171,13 @@ namespace FantaFormazione
 
             try
             {
-                string file = Nome + ".team";
                 string[] lines = GetLinesToSave();
                 if (lines.Length == 0)
                 {
                     lines = new string[1];
                     lines[0] = "";
                 }
-                await RDFile.WriteAllLines(VG.FantaFolder, file, lines.ToArray());
+                await RDFile.WriteAllLines(VG.FantaFolder, NomeFile, lines);
                 await VG.SaveSettings();
                 ret = "ok";
             }
@@ -229,8 +228,8 @@ namespace FantaFormazione
                     line += p.MediaVotoCorri + "#";
                     line += p.MediaVotoTutto + "#";
                     line += p.FantaMediaVotoGazza + "#";
-                    line += p.FantaMediaVotoGazzaCorri + "#";
-                    line += p.FantaMediaVotoGazzaCorriTutto + "#";
+                    line += p.FantaMediaVotoCorri + "#";
+                    line += p.FantaMediaVotoTutto + "#";
                     line += p.GolSubiti + "#";
                     line += p.GolFatti + "#";
                     line += p.Autogol + "#";
@@ -244,7 +243,7 @@ namespace FantaFormazione
                     line += p.StatoGdS + "#";
                     line += p.StatoFG + "#";
 
-                    L.Add(line); ;
+                    L.Add(line);
                 }
             }
 

@@ -29,7 +29,7 @@ namespace FantaFormazione
         public string PartiteGiocate = "", PartiteTitolare = "";
         public string QuotazioneIniziale = "", QuotazioneFinale = "", QuotazioneDiff = "";
         public string MediaVotoGazza = "", MediaVotoCorri = "", MediaVotoTutto = "";
-        public string FantaMediaVotoGazza = "", FantaMediaVotoGazzaCorri = "", FantaMediaVotoGazzaCorriTutto = "";
+        public string FantaMediaVotoGazza = "", FantaMediaVotoCorri = "", FantaMediaVotoTutto = "";
         public string GolSubiti = "", GolFatti = "", Autogol = "", Assist = "";
         public string Ammonizioni = "", Espulsioni = "";
         public string RigoriSbagliati = "", RigoriParati = "", RigoriTrasformati = "", RigoriSubiti = "";

@@ -15,18 +15,10 @@ namespace FantaFormazione
             {
                 alltext += idx + "\r\n";
             }
-            try
-            {
-                IFolder rootFolder = FileSystem.Current.LocalStorage;
-                IFolder folder = await rootFolder.CreateFolderAsync(foldername, CreationCollisionOption.OpenIfExists);
-                IFile file = await folder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
-                await file.WriteAllTextAsync(alltext);
-            }
-            catch (Exception ee)
-            {
-                string mess = ee.Message;
-                throw;
-            }
+            IFolder rootFolder = FileSystem.Current.LocalStorage;
+            IFolder folder = await rootFolder.CreateFolderAsync(foldername, CreationCollisionOption.OpenIfExists);
+            IFile file = await folder.CreateFileAsync(filename, CreationCollisionOption.ReplaceExisting);
+            await file.WriteAllTextAsync(alltext);
         }
 
         public static async Task<string[]> ReadAllLines(string foldername, string filename)
@@ -51,9 +43,8 @@ namespace FantaFormazione
                     ret = result == ExistenceCheckResult.FileExists;
                 }
             }
-            catch(Exception ff)
+            catch
             {
-                string ss = ff.StackTrace + " " + ff.Message;
             }
             return ret;
         }

@@ -32,9 +32,7 @@ namespace FantaFormazione
         /// </summary>
         public static async Task<int> GetNumSottoPagine(int pagina)
         {
-            string strhtm = "";
-            string html = await RDWeb.DownloadString(UrlTestoNumSottopag + pagina);
-            strhtm = html;
+            string strhtm = await RDWeb.DownloadString(UrlTestoNumSottopag + pagina);
             int i = 1, cpos = 0;
             do
             {
@@ -63,8 +61,7 @@ namespace FantaFormazione
             try
             {
                 ProgressMess = "Download immagine";
-                byte[] bff = await RDWeb.DownloadData(img);
-                ImmaginePagina = bff;
+                ImmaginePagina = await RDWeb.DownloadData(img);
                 ProgressRun++;
             }
             catch (Exception ee)
@@ -187,7 +184,7 @@ namespace FantaFormazione
         public static async Task<List<ClassificaSquadra>> GetClassifica()
         {
             List<ClassificaSquadra> classifica = new List<ClassificaSquadra>();
-            string html = await RDWeb.DownloadString(UrlTestoBase + "203");
+            string html = await RDWeb.DownloadString(UrlTestoBase + (int)TvTipoPagina.Classifica);
             //
             string Separatore = "SOLOTESTO PAGINA E SOTTOPAGINA";
             string risu = html.Substring(html.IndexOf(Separatore) + Separatore.Length);

@@ -46,12 +46,12 @@ namespace FantaFormazione
             listViewTit.ItemLongClick += OnListItemLongClick;
             FindViewById<Button>(Resource.Id.btnupdVoti).Click += BtnUpdVoti_Click;
             FindViewById<Button>(Resource.Id.btnAcquista).Click += BtnAcquista_Click;
-            var b = FindViewById<Button>(Resource.Id.btnRosaPrev);
-            b.Click += BtnRosaPrev_Click;
-            b.Visibility = ViewStates.Gone;
-            var b2 = FindViewById<Button>(Resource.Id.btnRosaNext);
-            b2.Click += BtnRosaNext_Click;
-            b2.Visibility = ViewStates.Gone;
+            var btnRosaPrev = FindViewById<Button>(Resource.Id.btnRosaPrev);
+            btnRosaPrev.Click += BtnRosaPrev_Click;
+            btnRosaPrev.Visibility = ViewStates.Gone;
+            var btnRosaNext = FindViewById<Button>(Resource.Id.btnRosaNext);
+            btnRosaNext.Click += BtnRosaNext_Click;
+            btnRosaNext.Visibility = ViewStates.Gone;
 
             totale = FindViewById<TextView>(Resource.Id.Totale);
             modif = FindViewById<TextView>(Resource.Id.Modif);

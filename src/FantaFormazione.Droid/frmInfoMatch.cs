@@ -36,7 +36,7 @@ namespace FantaFormazione
         private Button btnM9;
         private Button btnM10;
 
-        private Thread thrGraph = null;
+        private Thread thrInfo = null;
         private bool thrInRun = false;
 
         protected override void OnCreate(Bundle bundle)
@@ -158,9 +158,9 @@ namespace FantaFormazione
         //---------------------------------------------------
         protected void BtnMatch_Click(object sender, EventArgs e)
         {
-            Button botton = sender as Button;
+            Button button = sender as Button;
             int idx = -1;
-            if (Int32.TryParse(botton.Tag.ToString(), out idx))
+            if (Int32.TryParse(button.Tag.ToString(), out idx))
             {
                 idx = idx - 1;
                 if (VG.IncontriLista.Count <= idx || VG.IncontriLista[idx].Casa.Nome == "")
@@ -223,16 +223,16 @@ namespace FantaFormazione
 
             ProgressWait.Show();
 
-            thrGraph = new Thread(new ThreadStart(UpdateInfo));
-            thrGraph.Start();
+            thrInfo = new Thread(new ThreadStart(UpdateInfo));
+            thrInfo.Start();
         }
         //---------------------------------------------------
         private void StopThrInfo()
         {
-            if (thrGraph != null)
+            if (thrInfo != null)
             {
-                thrGraph.Abort();
-                thrGraph = null;
+                thrInfo.Abort();
+                thrInfo = null;
             }
         }
         //---------------------------------------------------
@@ -242,8 +242,8 @@ namespace FantaFormazione
             {
                 ProgressMess = "Caricamento...";
 
-                string nomeMio = "";
-                VGDroid.InfoWeb.UpdateProbFormaz(true, ref nomeMio);
+                string error = "";
+                VGDroid.InfoWeb.UpdateProbFormaz(true, ref error);
 
                 thrInRun = false;
                 RunOnUiThread(UpdateBtns);
@@ -269,7 +269,7 @@ namespace FantaFormazione
 
         private const int REQUEST_CODE_ASK_MULTIPLE_PERMISSIONS = 124;
 
-        private Thread thrGraph = null;
+        private Thread thrInfo = null;
         private bool thrInRun = false;
 
         protected override async void OnCreate(Bundle bundle)
@@ -283,7 +283,7 @@ namespace FantaFormazione
             TV = this.FindViewById<TextView>(Resource.Id.txtLoading);
             TV.Text = "Attendi...";
 
-            if ((int)Build.VERSION.SdkInt < 23)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.M)
                 await InitApp();
             else
                 await GetPermissionApp();
@@ -412,16 +412,16 @@ namespace FantaFormazione
             thrInRun = true;
             Tupd.Start();
 
-            thrGraph = new Thread(new ThreadStart(UpdateInfo));
-            thrGraph.Start();
+            thrInfo = new Thread(new ThreadStart(UpdateInfo));
+            thrInfo.Start();
         }
         //---------------------------------------------------
         private void StopThrInfo()
         {
-            if (thrGraph != null)
+            if (thrInfo != null)
             {
-                thrGraph.Abort();
-                thrGraph = null;
+                thrInfo.Abort();
+                thrInfo = null;
             }
         }
         //---------------------------------------------------

@@ -268,10 +268,10 @@ namespace FantaFormazione
                 switch(TelevideoRAI.TipoPagina)
                 {
                     case TvTipoPagina.Tabellini:
-                        await TelevideoRAI.GetImages(206);
+                        await TelevideoRAI.GetImages((int)TvTipoPagina.Tabellini);
                         break;
                     case TvTipoPagina.Classifica:
-                        await TelevideoRAI.GetImage(203);
+                        await TelevideoRAI.GetImage((int)TvTipoPagina.Classifica);
                         break;
                     case TvTipoPagina.LiveScore:
                         await TelevideoRAI.GetImages(pagine);

@@ -34,8 +34,8 @@ namespace FantaFormazione.Droid
             err = "";
             try
             {
-                string html2 = client.DownloadString(urlFN_Stat); // voti1
-                VG.GiocatoriMan.ListaTutti = Decodifica.FN_Stat(html2);
+                string html = client.DownloadString(urlFN_Stat);
+                VG.GiocatoriMan.ListaTutti = Decodifica.FN_Stat(html);
                 return true;
             }
             catch (Exception EE)
@@ -51,8 +51,8 @@ namespace FantaFormazione.Droid
             try
             {
                 status = "Caricamento 20%...";
-                string html2 = client.DownloadString(urlFG_ProbFormaz);
-                VG.IncontriLista = Decodifica.FG_ProbFormaz(html2);
+                string html = client.DownloadString(urlFG_ProbFormaz);
+                VG.IncontriLista = Decodifica.FG_ProbFormaz(html);
                 if (VG.IncontriLista.Count > 0)
                 {
                     status = "Caricamento 40%...";
@@ -89,11 +89,11 @@ namespace FantaFormazione.Droid
                     }
                 }
                 status = "Caricamento 60%...";
-                html2 = client.DownloadString(urlFN_ProbFormaz);
-                Decodifica.FN_ProbFormaz(html2);
+                html = client.DownloadString(urlFN_ProbFormaz);
+                Decodifica.FN_ProbFormaz(html);
                 status = "Caricamento 80%...";
-                html2 = client.DownloadString(urlPF_ProbFormaz);
-                Decodifica.PF_ProbFormaz(html2);
+                html = client.DownloadString(urlPF_ProbFormaz);
+                Decodifica.PF_ProbFormaz(html);
                 
                 status = "Caricamento 100%";
                 return true;

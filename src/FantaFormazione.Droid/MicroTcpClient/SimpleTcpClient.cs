@@ -12,7 +12,7 @@ namespace MicroTcpClient
     public class SimpleTcpClient
     {
         private Socket S = null;
-        private System.IO.Stream s;
+        private System.IO.Stream stream;
         private StreamReader sr;
         private StreamWriter sw;
         private bool stopReceive = false;
@@ -83,9 +83,9 @@ namespace MicroTcpClient
 
             if ((S.BeginConnect(iphost,port, null, null)).AsyncWaitHandle.WaitOne(timeout, true) && this.IsConnected)
             {
-                s = new NetworkStream(S);
-                sr = new StreamReader(s);
-                sw = new StreamWriter(s);
+                stream = new NetworkStream(S);
+                sr = new StreamReader(stream);
+                sw = new StreamWriter(stream);
                 sw.AutoFlush = true;
             }
             else
@@ -254,15 +254,15 @@ namespace MicroTcpClient
                 throw new Exception(SimpleTcpClientException.SocketNull.ToString());
             }
 
-            List<byte> l8 = new List<byte>();
+            List<byte> received = new List<byte>();
             if (SocketConnected(S))
             {
                 stopReceive = false;
                 DateTime Start = DateTime.Now;
-                bool While = true;
+                bool receiving = true;
                 int zS = 0;
                 int zE = 0;
-                while (While && SocketConnected(S))
+                while (receiving && SocketConnected(S))
                 {
                     if ((timeout <= 0 && stopReceive == false) || DateTime.Now <= Start.AddMilliseconds(timeout))
                     {
@@ -272,19 +272,19 @@ namespace MicroTcpClient
                             {
                                 zE = S.Available;
                                 zS = 0;
-                                byte[] lb = new byte[zE];
+                                byte[] chunk = new byte[zE];
 
                                 do
                                 {
-                                    zS += S.Receive(lb, zS, zE - zS, SocketFlags.None);
+                                    zS += S.Receive(chunk, zS, zE - zS, SocketFlags.None);
                                 }
                                 while (zS < zE);
 
-                                l8.AddRange(lb);
+                                received.AddRange(chunk);
 
                                 Thread.Sleep(2);
 
-                                While = false;
+                                receiving = false;
                                 if (timeout > 0 || stopReceive == true)
                                 {
                                     if (DateTime.Now > Start.AddMilliseconds(timeout))
@@ -325,7 +325,7 @@ namespace MicroTcpClient
             }
 
             
-                return l8.ToArray();
+                return received.ToArray();
 
             
         }
@@ -337,17 +337,17 @@ namespace MicroTcpClient
                 throw new Exception(SimpleTcpClientException.SocketNull.ToString());
             }
 
-            List<byte> l8 = new List<byte>();
+            List<byte> received = new List<byte>();
             if (SocketConnected(S))
             {
                 stopReceive = false;
                 DateTime Start = DateTime.Now;
                 DateTime LastPack = DateTime.Now;
-                bool While = true;
+                bool receiving = true;
                 bool DoOnce = false;
                 int zS = 0;
                 int zE = 0;
-                while (While && SocketConnected(S))
+                while (receiving && SocketConnected(S))
                 {
                     Thread.Sleep(5);
                     if ((timeout <= 0 && stopReceive == false) || DateTime.Now <= Start.AddMilliseconds(timeout))
@@ -360,14 +360,14 @@ namespace MicroTcpClient
                                 zE = S.Available;
                                 zS = 0;
 
-                                byte[] lb = new byte[zE];
+                                byte[] chunk = new byte[zE];
                                 do
                                 {
-                                    zS += S.Receive(lb, zS, zE - zS, SocketFlags.None);
+                                    zS += S.Receive(chunk, zS, zE - zS, SocketFlags.None);
                                 }
                                 while (zS < zE);
 
-                                l8.AddRange(lb);
+                                received.AddRange(chunk);
                                 DoOnce = true;
                                 Thread.Sleep(2);
 
@@ -398,7 +398,7 @@ namespace MicroTcpClient
 
                         if (DoOnce == true && DateTime.Now > LastPack.AddMilliseconds(intervalPackFollow))
                         {
-                            While = false;
+                            receiving = false;
                         }
                     }
                     else // Non mi ha risposto entro il timeout
@@ -416,7 +416,7 @@ namespace MicroTcpClient
             }
 
 
-            return l8.ToArray();
+            return received.ToArray();
         }
 
         public byte[] SendReceiveBytes(byte[] TxBuffer)
@@ -463,7 +463,7 @@ namespace MicroTcpClient
         public string ReceiveLine()
         {
 
-            String l8 = "";
+            String line = "";
 
             
              if (S == null)
@@ -474,7 +474,7 @@ namespace MicroTcpClient
              if (SocketConnected(S))
              {
 
-                l8 = sr.ReadLine();
+                line = sr.ReadLine();
 
              }
              else
@@ -482,14 +482,14 @@ namespace MicroTcpClient
                  throw new Exception(SimpleTcpClientException.Disconnected.ToString());
              }
 
-            return l8;
+            return line;
 
             
         }
 
         public String SendReceiveLine(string TxLine)
         {
-            String l8 = "";
+            String line = "";
 
             if (S == null)
             {
@@ -500,7 +500,7 @@ namespace MicroTcpClient
             {
                 sw.WriteLine(TxLine);
 
-                l8 = sr.ReadLine();
+                line = sr.ReadLine();
 
             }
             else
@@ -508,7 +508,7 @@ namespace MicroTcpClient
                 throw new Exception(SimpleTcpClientException.Disconnected.ToString());
             }
 
-            return l8;
+            return line;
         }
 
         public static bool SocketConnected(Socket s)

@@ -41,64 +41,64 @@ namespace RalraTro
             
             VotoGiocatore vg = new VotoGiocatore();
             string splitstring = "</td><td align=center height=20";
-            List<string> pippo = new List<string>();
-            pippo.AddRange(html.Split(new string[] { splitstring }, StringSplitOptions.RemoveEmptyEntries));
-            pippo.RemoveRange(0, Math.Min(2, pippo.Count));
-            for (int i = 0; i < pippo.Count; i++)
+            List<string> celle = new List<string>();
+            celle.AddRange(html.Split(new string[] { splitstring }, StringSplitOptions.RemoveEmptyEntries));
+            celle.RemoveRange(0, Math.Min(2, celle.Count));
+            for (int i = 0; i < celle.Count; i++)
             {
-                int j = pippo[i].IndexOf('>');
+                int j = celle[i].IndexOf('>');
                 if (j >= 0)
-                    pippo[i] = pippo[i].Substring(j + 1);
-                j = pippo[i].IndexOf('<');
+                    celle[i] = celle[i].Substring(j + 1);
+                j = celle[i].IndexOf('<');
                 if (j >= 0)
-                    pippo[i] = pippo[i].Remove(j);
-                pippo[i] = pippo[i].Trim();
+                    celle[i] = celle[i].Remove(j);
+                celle[i] = celle[i].Trim();
             }
 
-            if (pippo.Count > 0)
-                vg.VotoGazza = pippo[0];
-            if (pippo.Count > 1)
-                vg.GazzaGolFatto = pippo[1];
-            if (pippo.Count > 2)
-                vg.GazzaGolSubito = pippo[2];
-            if (pippo.Count > 3)
-                vg.GazzaAutoGol = pippo[3];
-            if (pippo.Count > 4)
-                vg.GazzaAssist = pippo[4];
-            if (pippo.Count > 5)
-                vg.VotoCorri = pippo[5];
-            if (pippo.Count > 6)
-                vg.CorriGolFatto = pippo[6];
-            if (pippo.Count > 7)
-                vg.CorriGolSubito = pippo[7];
-            if (pippo.Count > 8)
-                vg.CorriAutoGol = pippo[8];
-            if (pippo.Count > 9)
-                vg.CorriAssist = pippo[9];
-            if (pippo.Count > 10)
-                vg.VotoTutto = pippo[10];
-            if (pippo.Count > 11)
-                vg.TuttoGolFatto = pippo[11];
-            if (pippo.Count > 12)
-                vg.TuttoGolSubito = pippo[12];
-            if (pippo.Count > 13)
-                vg.TuttoAutoGol = pippo[13];
-            if (pippo.Count > 14)
-                vg.TuttoAssist = pippo[14];
-            if (pippo.Count > 17)
-                vg.Amm = pippo[17];
-            if (pippo.Count > 18)
-                vg.Esp = pippo[18];
-            if (pippo.Count > 21)
-                vg.RigoreSbagliato = pippo[21];
-            if (pippo.Count > 22)
-                vg.RigoreParato = pippo[22];
-            if (pippo.Count > 26)
-                vg.FantaVotoGazza = pippo[26];
-            if (pippo.Count > 27)
-                vg.FantaVotoCorri = pippo[27];
-            if (pippo.Count > 28)
-                vg.FantaVotoTutto = pippo[28];
+            if (celle.Count > 0)
+                vg.VotoGazza = celle[0];
+            if (celle.Count > 1)
+                vg.GazzaGolFatto = celle[1];
+            if (celle.Count > 2)
+                vg.GazzaGolSubito = celle[2];
+            if (celle.Count > 3)
+                vg.GazzaAutoGol = celle[3];
+            if (celle.Count > 4)
+                vg.GazzaAssist = celle[4];
+            if (celle.Count > 5)
+                vg.VotoCorri = celle[5];
+            if (celle.Count > 6)
+                vg.CorriGolFatto = celle[6];
+            if (celle.Count > 7)
+                vg.CorriGolSubito = celle[7];
+            if (celle.Count > 8)
+                vg.CorriAutoGol = celle[8];
+            if (celle.Count > 9)
+                vg.CorriAssist = celle[9];
+            if (celle.Count > 10)
+                vg.VotoTutto = celle[10];
+            if (celle.Count > 11)
+                vg.TuttoGolFatto = celle[11];
+            if (celle.Count > 12)
+                vg.TuttoGolSubito = celle[12];
+            if (celle.Count > 13)
+                vg.TuttoAutoGol = celle[13];
+            if (celle.Count > 14)
+                vg.TuttoAssist = celle[14];
+            if (celle.Count > 17)
+                vg.Amm = celle[17];
+            if (celle.Count > 18)
+                vg.Esp = celle[18];
+            if (celle.Count > 21)
+                vg.RigoreSbagliato = celle[21];
+            if (celle.Count > 22)
+                vg.RigoreParato = celle[22];
+            if (celle.Count > 26)
+                vg.FantaVotoGazza = celle[26];
+            if (celle.Count > 27)
+                vg.FantaVotoCorri = celle[27];
+            if (celle.Count > 28)
+                vg.FantaVotoTutto = celle[28];
 
 
             return vg;
