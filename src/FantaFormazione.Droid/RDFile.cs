@@ -7,7 +7,6 @@ namespace FantaFormazione
 {
     class RDFile
     {
-        //RESOURCES
         public static async Task WriteAllLines(string foldername, string filename, string[] lines)
         {
             string alltext = "";
