@@ -107,7 +107,8 @@ namespace FantaFormazione.Tests
             foreach (var p in t.Players)
                 if (!p.IsTitolo && p.ID != 204) VG.VotiLista.Add(Voto(p.ID, "6", "6"));   // 204 did not play
             VG.VotiLista.Find(v => v.ID == "205").FantaVotoGazza = "7.5";
-            VG.VotiLista.Find(v => v.ID == "206").VotoGazza = VG.VotiLista.Find(v => v.ID == "206").FantaVotoGazza = "s,v,";   // no vote, first on the bench
+            var nessunVoto = VG.VotiLista.Find(v => v.ID == "206");   // no vote, first on the bench
+            nessunVoto.VotoGazza = nessunVoto.FantaVotoGazza = "s,v,";
 
             var ordinati = new List<Player>();
             Assert.Equal(10 * 6 + 7.5f, t.CalcolaPunteggio(ref ordinati));
