@@ -13,6 +13,7 @@ namespace FantaFormazione
         {
             // nuovo calendario
             Giornate.Clear();
+            squadre = new List<string>(squadre);
 
             // se il numero di squadre è dispari, ne aggiunge una come riposo
             if ((squadre.Count % 2) > 0) squadre.Add("_Riposo_");
@@ -23,7 +24,7 @@ namespace FantaFormazione
             int o = 0;
             while (squadre.Count > 1)
             {
-                o = r.Next(1, squadre.Count);
+                o = r.Next(1, squadre.Count + 1);
                 squadrec.Add(squadre[o - 1]);
                 squadre.RemoveAt(o - 1);
             }

@@ -956,6 +956,7 @@ namespace FantaFormazione
                 await RDFile.WriteAllLines(VG.FantaFolder, VG.IniPlayers, aScrivere.ToArray());
                 ListaTutti.Clear();
                 ListaTutti.AddRange(TempPlayers);
+                ret = true;
             }
             VG.DebugAggiornaOnLine += " Stop " + ret;
             return ret;

@@ -28,6 +28,7 @@ namespace FantaFormazione
             base.OnStart(intent, startId);
             fired = DateTime.Now.AddSeconds(8);
           
+            if (_timer != null) _timer.Dispose();
             _timer = new Timer(1000);
             _timer.Elapsed += new ElapsedEventHandler(_timer_Elapsed);
             _timer.Enabled = true;

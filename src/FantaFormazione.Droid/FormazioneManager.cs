@@ -1360,7 +1360,7 @@ namespace FantaFormazione
                             {
                                 case RuoloEnum.P:
                                     numPor++;
-                                    if (voto == "s.s." || voto == "s,v," || voto == "s.s" || voto == "s,v")
+                                    if (voto == "s.v." || voto == "s.s." || voto == "s,v," || voto == "s.s" || voto == "s,v")
                                         res = 6;
                                     else
                                     {

@@ -159,7 +159,7 @@ namespace FantaFormazione
                 string img = UrlImageBase + pagine[i] + ".png";
                 try
                 {
-                    ProgressMess = "Download immagine " + i + " di " + pagine.Count;
+                    ProgressMess = "Download immagine " + (i + 1) + " di " + pagine.Count;
                     byte[] bff = await RDWeb.DownloadData(img);
                     Immagini220.Add(bff);
                     ProgressRun++;

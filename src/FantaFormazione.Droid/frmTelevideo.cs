@@ -281,9 +281,9 @@ namespace FantaFormazione
 
                 RunOnUiThread(() => Update());
             }
-            catch(Exception)
+            catch(Exception ex)
             {
-
+                RunOnUiThread(() => Toast.MakeText(this, ex.Message, ToastLength.Short).Show());
             }
             
             thrInRun = false;

@@ -135,6 +135,10 @@ namespace FantaFormazione.Tests
             }
             foreach (var g in girone.Giornate)   // nobody plays twice in a day
                 Assert.Equal(n, g.Partite.SelectMany(p => new[] { p.SquadraCasa, p.SquadraTrasferta }).Distinct().Count());
+
+            var prossimo = new CampionatoGirone { Tipo = tipo };   // the next girone draws from the same list
+            prossimo.Crea(squadre);
+            Assert.Equal(girone.Giornate.Count, prossimo.Giornate.Count);
         }
 
         class Accepted : ITcpSocketClient

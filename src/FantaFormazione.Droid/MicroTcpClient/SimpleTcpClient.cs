@@ -21,7 +21,8 @@ namespace MicroTcpClient
 
         public static bool Pinga(string HostnameOrIp, int timeout)
         {
-            return new Ping().Send(HostnameOrIp, timeout).Status == IPStatus.Success;
+            using (Ping ping = new Ping())
+                return ping.Send(HostnameOrIp, timeout).Status == IPStatus.Success;
         }
 
         public static bool SendTcpCommand(string CMD, string IP, int PORT)

@@ -16,7 +16,14 @@ namespace RDWebSocket
             {
                 int headerSize = 4;
                 byte[] sizebuffer = new byte[headerSize];
-                c.ReadStream.Read(sizebuffer, 0, headerSize);
+                int header = 0;
+                while (header < headerSize)
+                {
+                    int read = c.ReadStream.Read(sizebuffer, header, headerSize - header);
+                    if (read <= 0)
+                        break;
+                    header += read;
+                }
                 int size = BitConverter.ToInt32(sizebuffer, 0);
                 if (size < 0)
                     throw new InvalidDataException("Invalid string length.");
