@@ -16,9 +16,9 @@ namespace FantaFormazione
         public static TvTipoPagina TipoPagina = TvTipoPagina.None;
         public static byte[] ImmaginePagina; //Per impostazione stampa
         public static Boolean RicPagina = false; //Richiesta pagina davanti (Attenzione uso immagine 16_9)
-        public static List<byte[]> Immagini206; //Per impostazione stampa
+        public static List<byte[]> Immagini206 = new List<byte[]>(); //Per impostazione stampa
         public static Boolean Ric206 = false; //206 pagina classifica : in questa app usiamo il 220
-        public static List<byte[]> Immagini220; //Per impostazione stampa
+        public static List<byte[]> Immagini220 = new List<byte[]>(); //Per impostazione stampa
         public static Boolean Ric220 = false; //220 pagina classifica videogare (ha sottopagine)
         //Variabili ausiliarie per download ciclico
         public static int ProgressMax = 1;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 using Android.App;
 using Android.Content;
@@ -213,7 +214,7 @@ namespace FantaFormazione
 
         private void AggiornaImmagineTabellini()
         {
-            var imgP = TelevideoRAI.Immagini206[index];
+            var imgP = TelevideoRAI.Immagini206.ElementAtOrDefault(index);
             if(imgP != null)
             {             
                 Android.Graphics.Bitmap b = Android.Graphics.BitmapFactory.DecodeByteArray(imgP, 0, imgP.Length);
@@ -223,7 +224,7 @@ namespace FantaFormazione
 
         private void AggiornaImmagineLiveScore()
         {
-            var imgP = TelevideoRAI.Immagini220[index];
+            var imgP = TelevideoRAI.Immagini220.ElementAtOrDefault(index);
             if (imgP != null)
             {
                 Android.Graphics.Bitmap b = Android.Graphics.BitmapFactory.DecodeByteArray(imgP, 0, imgP.Length);

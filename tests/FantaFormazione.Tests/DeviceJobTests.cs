@@ -216,6 +216,7 @@ namespace FantaFormazione.Tests
             Assert.DoesNotContain("textHelp1", Phone.Screen);
             Assert.Contains("imgTelevideo ImageView []", Phone.Screen);
             Assert.Empty(TelevideoRAI.Immagini220);
+            Phone.Tap("imgTelevideo");   // no next image to show
             Phone.Tap("btnHelp");
             Assert.Contains("textHelp1", Phone.Screen);
             Phone.NoCrash();
